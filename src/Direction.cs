@@ -1,0 +1,7 @@
+/// <summary>
+/// Horizontal facing.
+/// </summary>
+public enum Direction {
+    Left,
+    Right,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// An object that can carry out a hit.
+/// </summary>
+public interface IAttack {
+    void Hit();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Converts to and from a saved data object.
+/// </summary>
+interface ISave {
+    object ToSaveData();
+    void FromSaveData(object saveData);
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to ObjectPool; only the type differs.
+/// </summary>
+public class SFXPool : ObjectPool
+{
+
+}
