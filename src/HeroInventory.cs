@@ -142,9 +142,6 @@ public class HeroInventory : ISave {
         tier = heroInventorySaveData.tier;
         isPurchased = heroInventorySaveData.isPurchased;
 
-        isPurchased = true;
-        coin = 1000;
-
         damage = new Upgrade_Damage(heroInventorySaveData.damageLevel);
         hp = new Upgrade_Hp(heroInventorySaveData.hpLevel);
         coinDrop = new Upgrade_CoinDropRatio(heroInventorySaveData.coinLevel);

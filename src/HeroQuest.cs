@@ -1,11 +1,6 @@
 using System;
 using UnityEngine;
 
-public enum QuestState
-{
-    isProgress,
-    isCleared,
-}
 public abstract class HeroQuest
 {
     protected QuestState state_;
@@ -58,10 +53,10 @@ public abstract class HeroQuest
     }
 
     /// <summary>
-    /// Fails unless the quest is already cleared; the reward and coin cost are saved together.
+    /// Fails unless the quest can be cleared; the reward and coin cost are saved together.
     /// </summary>
     public void Clear() {
-        if (state == QuestState.isProgress) throw new Exception("Can't Clear...");
+        if (state != QuestState.canClear) throw new Exception("Can't Clear...");
         state = QuestState.isCleared;
         GetReward();
         UseToken();
@@ -74,7 +69,7 @@ public abstract class HeroQuest
     protected void UpdateProgress() {
 
         if (state == QuestState.isCleared) return;
-        state = progress == maxProgress ? QuestState.isCleared : QuestState.isProgress;
+        state = progress == maxProgress ? QuestState.canClear : QuestState.cantClear;
         if (OnUpdateProgress != null)
             OnUpdateProgress(); 
     }

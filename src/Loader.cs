@@ -50,6 +50,7 @@ public class Loader : MonoBehaviour
                 ()=>
                 {
                     Player.SetInstance(fileManager.Load());
+                    fileManager.StartAutoSaver(true);
                 }
             };
             maxProcessCount = processList.Length;

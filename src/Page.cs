@@ -13,6 +13,7 @@ public abstract class Page : MonoBehaviour {
 		audioManager = AudioManager.GetInstance();
 		audioManager.OnUpdateBgmVolume += UpdateVolume;
 		audioManager.OnUpdateSfxVolume += UpdateVolume;
+		UpdateVolume();
 	}
 
 	protected virtual void UpdateVolume() {
