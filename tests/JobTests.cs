@@ -173,11 +173,11 @@ public class JobTests {
 
     [Fact]
     public void J13_Pickups() {
-        var s = new Session().OldSave(new PlayerSaveData { tear = 1, healPackDropLevel = 15, magneticLevel = 12 })
+        var s = new Session().OldSave(new PlayerSaveData { tear = 1, healPackDropLevel = 15, magneticLevel = 12, coinDropLevel = 12 })
             .Run(Stage + "press Right;wait 3.4;press Jump;wait 2.6;release Right;show;wait 2;show;press Right;wait 1.2;show");
-        Assert.Contains("Coins: 5\n", s[0]);   // one coin on the way
+        Assert.Contains("Coins: 10\n", s[0]);   // two coins on the way, at the top coin-drop level
         Assert.Contains("hero: 23.92, 0 hp 84/100", s[0]);
-        Assert.Contains("Coins: 15\n", s[1]);   // two more pulled in while standing
+        Assert.Contains("Coins: 25\n", s[1]);   // three more pulled in while standing
         Assert.Contains("hero: 24, 0 hp 76/100", s[1]);
         Assert.Contains("hero: 28.72, 0 hp 92/100", s[2]);   // a heal pack of 30, under fire
     }
