@@ -41,18 +41,11 @@ namespace UnityEngine {
             return c;
         }
 
-        // A Transform subclass (RectTransform) takes the place of the transform.
         internal Component Attach(Type type) {
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
-            if (c is Transform t) {
-                if (transform != null) {
-                    t.Take(transform);
-                    comps[comps.IndexOf(transform)] = t;
-                    transform.dead = true;
-                } else comps.Add(t);
-                transform = t;
-            } else comps.Add(c);
+            comps.Add(c);
+            if (c is Transform t) transform = t;
             return c;
         }
 

@@ -47,13 +47,6 @@ namespace UnityEngine {
             Runtime.Sync(gameObject);
         }
 
-        // Takes the place of the transform t in its hierarchy (AddComponent<RectTransform>).
-        internal void Take(Transform t) {
-            lp = t.lp; lr = t.lr; ls = t.ls; par = t.par; kids = t.kids;
-            foreach (var k in kids) k.par = this;
-            if (par != null) par.kids[par.kids.IndexOf(t)] = this;
-        }
-
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(D(a.x, b.x), D(a.y, b.y), D(a.z, b.z));
         static float D(float a, float b) => b == 0 ? 0 : a / b;
     }
