@@ -131,7 +131,7 @@ static partial class Program {
         var clear = MakePopup<GameOverPopup>("Clear Popup", stage);
         Txt("Clear Message", clear, "All tiers cleared!");
         clear.Set("stagePage", stage, "img_tear", Img("Tier Reached", clear), "img_bestTear", Img("Best Tier", clear));
-        Btn("OK", clear, game.TitlePage);
+        Btn("OK", clear, () => { clear.Close(); game.TitlePage(); });
         var pause = MakePopup<PausePopup>("Pause Popup", stage);
         Btn("Resume", pause, stage.Pause);
         Btn("Exit", pause, () => { stage.Exit(); game.TitlePage(); });

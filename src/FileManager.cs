@@ -82,10 +82,11 @@ public class FileManager : MonoBehaviour
         Debug.Log("Load It " + path);
 
         BinaryFormatter File = new BinaryFormatter();
+        FileStream fileStream = null;
 
         try
         {
-            FileStream fileStream = System.IO.File.Open(Application.persistentDataPath + path, FileMode.Open);
+            fileStream = System.IO.File.Open(Application.persistentDataPath + path, FileMode.Open);
 
             object buff =  File.Deserialize(fileStream);
             fileStream.Close();
@@ -96,6 +97,7 @@ public class FileManager : MonoBehaviour
         }
         catch (System.Exception e)
         {
+            if (fileStream != null) fileStream.Close();
             Debug.Log(e);
             Debug.Log("Load Fail");
             return null;

@@ -39,11 +39,11 @@ public class ScrollingBackground : MonoBehaviour {
         // Shifting by one tile width keeps x in the range from -gap to gap, so the tiles repeat
         // seamlessly.
         if (gap < transform.position.x) {
-            transform.position += gap * Vector3.right;
+            transform.position -= gap * Vector3.right;
         }
 
         if (transform.position.x < -gap) {
-            transform.position -= gap * Vector3.right;
+            transform.position += gap * Vector3.right;
         }
     }
 }

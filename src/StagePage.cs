@@ -80,6 +80,7 @@ public class StagePage : Page {
 			return;
 		}
 		tier++;
+		UpdateLifePrice();
 		// A restart keeps the same hero object, so its death handler and the camera targets stay
 		// wired.
 		stageManager.StageStart(true);

@@ -19,7 +19,7 @@ public class UpgradePanel : MonoBehaviour {
         this.upgrade = upgrade;
         player = Player.GetInstance();
         // The value is read through a delegate, so each UpdateText shows the current value.
-        txt_content.SetParam("value", () => { return upgrade.value; });
+        txt_content.SetParam("value", () => { return upgrade.value.ToString("G7"); });
 
         // Fills the UI once before subscribing, so it is correct even if no event fires.
         UpdateLevel();

@@ -1,7 +1,9 @@
-// Stand-in for Unity's UnityEngine.Random, written from the game's callers. A fixed seed, so runs repeat.
+// Stand-in for Unity's UnityEngine.Random, written from the game's callers. Seeded from the clock at
+// each start, as Unity is, unless the environment variable RANDOM_SEED gives the seed.
 namespace UnityEngine {
     public static class Random {
-        static readonly System.Random random = new System.Random(1);
+        static readonly System.Random random = new System.Random(
+            int.TryParse(System.Environment.GetEnvironmentVariable("RANDOM_SEED"), out int seed) ? seed : System.Environment.TickCount);
 
         // Both ends can come out.
         public static float Range(float min, float max) {

@@ -16,11 +16,13 @@ class Session {
 
     // Types the script (lines split by ';') and returns what each `show` printed. The host must end
     // with `errors: 0` on standard error and must not refuse a click or a command.
-    public string[] Run(string script, string locale = "C.UTF-8") {
+    public string[] Run(string script, string locale = "C.UTF-8", bool noAds = false) {
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll")) {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
         start.Environment["PERSISTENT_DATA_PATH"] = Dir;
         start.Environment["LC_ALL"] = locale;
+        start.Environment["RANDOM_SEED"] = "1";
+        if (noAds) start.Environment["ADS_UNAVAILABLE"] = "1";
         using var host = Process.Start(start);
         var err = host.StandardError.ReadToEndAsync();
         var output = host.StandardOutput.ReadToEndAsync();

@@ -86,6 +86,9 @@ public class JobTests {
         Assert.Contains("[AdCoin]\nAdCoin Amount: +32\n", s[0]);
         Assert.Contains("Coins: 32\n", s[1]);
         Assert.Matches("\\[AdCoin\\] \\(disabled\\)\nAdCoin Amount: \\+32\nAdCoin CoolTime: 1\\d\\d\n", s[1]);   // of 180 s
+        s = new Session().Run(Enter + "click AdCoin;wait 0.02;show", noAds: true);
+        Assert.Contains("Coins: 0\n", s[0]);
+        Assert.Contains("AdEx Message: No ad is ready now. Please try again later.\n[OK]", s[0]);
     }
 
     [Fact]
@@ -190,7 +193,8 @@ public class JobTests {
         Assert.Contains("Tier: Tier2", s[28]);   // after clearing tier 1
         Assert.Contains("Coins: 45\n", s[29]);
         Assert.Contains("Revives: Revives left 2/2\n", s[29]);
-        Assert.Contains("[Coin Revive]\n[Video Revive]\n[Give Up]\n", s[29]);
+        Assert.Contains("Life Price: 45\n[Coin Revive]\n[Video Revive]\n[Give Up]\n", s[29]);   // 25 + 10 a tier
+        Assert.Contains("Coins: 5\n", s[30]);   // a coin picked up after paying
         Assert.Contains("Revives: Revives left 1/2\nLife Price: 45\n[Video Revive]\n[Give Up]\n", s[30]);
         Assert.Contains("hero: 43.92, -5.52 hp 75/100", s[30]);   // 32 + 10 + 100 / 3, fallen again
         Assert.Contains("GameOver Message: Game Over\nTier Reached: Tier2\nBest Tier: Tier2\n[OK]", s[31]);
@@ -203,7 +207,8 @@ public class JobTests {
     [Fact]
     public void J15_StageClear() {
         var s = new Session().OldSave(new PlayerSaveData { tear = 5, damageLevel = 15, hpLevel = 15 })
-            .Run(Stage + Play(27, 18.8, 3.6, 9, 14.6) + Play(32, 24.2, 3.6, 9, 14.6, 20) + Play(46, 36.8, 3.6, 9, 13.6, 19, 23.6, 28, 32.6));
+            .Run(Stage + Play(27, 18.8, 3.6, 9, 14.6) + Play(32, 24.2, 3.6, 9, 14.6, 20) + Play(46, 36.8, 3.6, 9, 13.6, 19, 23.6, 28, 32.6) +
+                "click OK;click GameStart;wait 0.1;show");
         Assert.Contains("enemy Boss: 84.48, 0.5 hp 0/360", s[20]);
         Assert.Contains("Tier: Tier3\n", s[25]);
         Assert.Contains("Tier: Tier4\nUltimate Icon: SoldierUltimateIcon", s[26]);
@@ -211,6 +216,8 @@ public class JobTests {
             "platform: 83 to 99\nplatform: 101 to 125\n", s[26]);
         Assert.DoesNotContain("Clear Message", s[103]);
         Assert.Contains("Clear Message: All tiers cleared!\nTier Reached: Tier5\nBest Tier: Tier5\n[OK]", s[104]);
+        Assert.Contains("hero: 0, 0", s[105]);
+        Assert.DoesNotContain("Clear Message", s[105]);
     }
 
     [Fact]

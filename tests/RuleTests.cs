@@ -110,6 +110,17 @@ public class RuleTests {
     }
 
     [Fact]
+    public void FileManager_loads_a_corrupt_save_as_a_new_player_and_saves_over_it() {
+        File.WriteAllText(Application.persistentDataPath + "/versionSaveData.data", new string('x', 300));
+        var player = FileManager.GetInstance().Load();
+        Assert.Equal((0, 1), (player.heroInventorys["Soldier"].Coin, player.heroInventorys["Soldier"].Tier));
+        Player.SetInstance(player);
+        player.heroInventorys["Soldier"].Coin = 15;
+        FileManager.GetInstance().Save();
+        Assert.Equal(15, FileManager.GetInstance().Load().heroInventorys["Soldier"].Coin);
+    }
+
+    [Fact]
     public void TransString_fills_placeholders_from_getters_and_reads_a_missing_language_as_empty() {
         var text = new TransString();
         text[SystemLanguage.English] = "{cur} of {max} left";
@@ -149,6 +160,19 @@ public class RuleTests {
         d["a"] = 3;
         Assert.Equal((2, 3), (d.Count, d["a"]));
         Assert.Equal(new KeyValuePair<string, int>("b", 2), d[1]);
+    }
+
+    [Fact]
+    public void ScrollingBackground_stays_between_minus_gap_and_gap() {
+        var background = Live<ScrollingBackground>(b => {
+            new GameObject("Tile").transform.SetParent(b.transform);
+            new GameObject("Tile").transform.SetParent(b.transform);
+            b.transform.GetChild(0).position = new Vector3(20, 0);   // the gap
+        });
+        for (int i = 0; i < 40; i++) {
+            background.Move(i < 20 ? -15 : 15);
+            Assert.InRange(background.transform.position.x, -20, 20);
+        }
     }
 
     [Fact]
