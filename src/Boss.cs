@@ -149,7 +149,7 @@ public class Boss : Enemy {
                 float ds = (hero.transform.position - this.transform.position).x;
                 // The laser hits only in front of the boss, within attackDistance, and within 1
                 // unit of height, for double damage on each of its three pulses.
-                if (d*ds > 0 && ds < attackDistance) {
+                if (d*ds > 0 && Mathf.Abs(ds) < attackDistance) {
                     if(Mathf.Abs(hero.transform.position.y + 0.5f - this.transform.position.y) < 1f) {
                         hero.Damaged(damage * 2);
                     }

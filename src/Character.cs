@@ -46,6 +46,6 @@ class Character
 
     void UpdateDamage()
     {
-        damage = defaultDamage * (strength / 250 - 1) + dfBanDamage;
+        Damage = defaultDamage * (strength / 250 - 1) + dfBanDamage;
     }
 }

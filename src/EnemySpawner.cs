@@ -31,7 +31,7 @@ public class EnemySpawner : MonoBehaviour
     {
         var toSpawn_common = toSpawns.Keys.Where(key => toSpawns[key]).ToList();
         var rand = "0~" + toSpawn_common.Count;
-        int randomIndex = (int)rand.Random();
+        int randomIndex = Mathf.Min((int)rand.Random(), toSpawn_common.Count - 1);
         if (toSpawn_common.Count == 0)
             return;
         EnemyType type = toSpawn_common[randomIndex];

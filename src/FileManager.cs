@@ -113,7 +113,7 @@ public class FileManager : MonoBehaviour
         FileStream fileStream;
         if (System.IO.File.Exists(filePath))
         {
-            fileStream = System.IO.File.OpenWrite(filePath);
+            fileStream = System.IO.File.Open(filePath, FileMode.Truncate);
         }
         else
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[System.Serializable]
 public class QuestDBDictionary : SerializableDictionary<string, string>
 {
 
@@ -10,7 +11,8 @@ public class QuestDBDictionary : SerializableDictionary<string, string>
 
 public class QuestDB : DB<QuestDB, string, string>
 {
-    QuestDBDictionary dictionary;
+    [SerializeField]
+    private QuestDBDictionary dictionary;
 
     public static string GetCondition(string questName)
     {

@@ -48,6 +48,7 @@ public class Skill_MechAttack : Skill {
         // Uses exactly two effects, so m_hitEffects needs at least two entries.
         for (int i = 0; i < 2; i++) {
             AudioManager.GetInstance().PlaySFX(m_attackSound);
+            m_hitEffects[i].enabled = true;
             yield return new WaitForSeconds(attackInterval);
             m_hitEffects[i].enabled = false;
         }

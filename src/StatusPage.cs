@@ -66,6 +66,7 @@ public class StatusPage : Page {
 			UpdateCoin();
 			UpdateTier();
 			// Subscribing only while visible keeps coin text updates from hitting a hidden page.
+			heroInventory.OnUpdateCoin -= UpdateCoin;
 			heroInventory.OnUpdateCoin += UpdateCoin;
 			InputManager.OnPressBack += quitPopup.Float;
 		}

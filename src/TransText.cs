@@ -40,12 +40,18 @@ public class TransText : Text
     }
 
     /// <summary>
-    /// Translates once here and again on every later language change.
+    /// Translates once here and again on every later language change, until OnDestroy.
     /// </summary>
     protected override void Awake()
     {
         UpdateText();
         LanguageSetting.OnUpdateSelectedLanguage += UpdateText;
+    }
+
+    protected override void OnDestroy()
+    {
+        LanguageSetting.OnUpdateSelectedLanguage -= UpdateText;
+        base.OnDestroy();
     }
 
     /// <summary>

@@ -19,6 +19,7 @@ namespace UnityEngine.UI {
         public string text = "";
         public Font font;
         protected virtual void Awake() { }
+        protected virtual void OnDestroy() { }
     }
 
     public class Image : Graphic {

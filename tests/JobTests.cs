@@ -172,6 +172,8 @@ public class JobTests {
         Assert.Contains("enemy Boss: 78.48, 0.5 hp 110/240", s[20]);   // it walks up to the hero
         Assert.Contains("hero: 71.2, 0 hp 32/100", s[22]);   // the laser
         Assert.Contains("enemy Boss: 77.08, 0.5 hp 0/240", s[23]);
+        s = new Session().Run(Stage + Play(18, 17.8, 3.6, 9, 13.6) + "wait 3.4;press Left;wait 1;release Left;wait 1.2;show");
+        Assert.Contains("hero: 67.2, 0 hp 72/100", s[18]);   // ran out of the laser's reach while it charged
     }
 
     [Fact]

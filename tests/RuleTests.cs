@@ -133,7 +133,11 @@ public class RuleTests {
     }
 
     [Fact]
-    public void LanguageSetting_tells_of_changes_only_and_falls_back_to_English() {
+    public void LanguageSetting_tells_of_changes_only_to_live_texts_and_falls_back_to_English() {
+        LanguageSetting.SelectedLanguage = SystemLanguage.English;
+        var gone = Live<TransText>(t => { t[SystemLanguage.English] = "Start"; t[SystemLanguage.Korean] = "시작"; });
+        UnityEngine.Object.Destroy(gone.gameObject);
+        UnityEngine.Host.Step();
         int events = 0;
         Action count = () => events++;
         var culture = CultureInfo.CurrentCulture;
@@ -141,7 +145,7 @@ public class RuleTests {
         try {
             LanguageSetting.SelectedLanguage = SystemLanguage.Korean;
             LanguageSetting.SelectedLanguage = SystemLanguage.Korean;
-            Assert.Equal(1, events);
+            Assert.Equal((1, "Start"), (events, gone.text));   // a destroyed text no longer follows
             CultureInfo.CurrentCulture = new CultureInfo("fr-FR");   // listed, but not supported
             LanguageSetting.UseDeviceLanguage();
             Assert.Equal((SystemLanguage.English, 2), (LanguageSetting.SelectedLanguage, events));
