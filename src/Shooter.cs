@@ -24,34 +24,33 @@ public class Shooter : ObjectPool {
             return null;
         }
 
-        var prjctl = GetPooledObject().GetComponent<Projectile>();
-        prjctl.damage = damage;
-        prjctl.layer = layer;
+        var projectile = GetPooledObject().GetComponent<Projectile>();
+        projectile.damage = damage;
+        projectile.layer = layer;
 
-        var rgdbd = prjctl.GetComponent<Rigidbody2D>();
+        var rigidbody = projectile.GetComponent<Rigidbody2D>();
 
         if (!hasAngle) {
             // Without hasAngle, shots stay horizontal. A direction of (1,1) becomes (1,0).
             direction = new Vector2(direction.x, 0);
         }
 
-        rgdbd.velocity = direction.normalized * speed;
+        rigidbody.velocity = direction.normalized * speed;
 
-        var rotat = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        var angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+
+        projectile.transform.position = transform.position;
         // The 180° offset suggests projectile sprites face left at zero rotation.
-        var rotat2 = rotat + 180.0f;
-
-        prjctl.transform.position = transform.position;
-        prjctl.transform.localRotation = Quaternion.Euler(0, 0, rotat2);
+        projectile.transform.localRotation = Quaternion.Euler(0, 0, angle + 180.0f);
 
         if (animator != null) {
             animator.SetTrigger("Shoot");
         }
 
         // With distance 10 and speed 20, the projectile lives for 0.5 s.
-        prjctl.SetLife(prjctl.distance / speed);
+        projectile.SetLife(projectile.distance / speed);
 
-        return prjctl;
+        return projectile;
     }
 
     public void Open() {
