@@ -81,19 +81,19 @@ public class FileManager : MonoBehaviour
     {
         Debug.Log("Load It " + path);
 
-        BinaryFormatter File = new BinaryFormatter();
+        BinaryFormatter formatter = new BinaryFormatter();
         FileStream fileStream = null;
 
         try
         {
-            fileStream = System.IO.File.Open(Application.persistentDataPath + path, FileMode.Open);
+            fileStream = File.Open(Application.persistentDataPath + path, FileMode.Open);
 
-            object buff =  File.Deserialize(fileStream);
+            object loaded = formatter.Deserialize(fileStream);
             fileStream.Close();
             fileStream.Dispose();
             Debug.Log("Load Success");
 
-            return buff;
+            return loaded;
         }
         catch (System.Exception e)
         {
@@ -106,21 +106,21 @@ public class FileManager : MonoBehaviour
 
     void SaveIt(object toSave, string path)
     {
-        BinaryFormatter File = new BinaryFormatter();
+        BinaryFormatter formatter = new BinaryFormatter();
 
         string filePath = Application.persistentDataPath + path;
 
         FileStream fileStream;
-        if (System.IO.File.Exists(filePath))
+        if (File.Exists(filePath))
         {
-            fileStream = System.IO.File.Open(filePath, FileMode.Truncate);
+            fileStream = File.Open(filePath, FileMode.Truncate);
         }
         else
         {
-            fileStream = System.IO.File.Create(filePath);
+            fileStream = File.Create(filePath);
         }
 
-        File.Serialize(fileStream, toSave);
+        formatter.Serialize(fileStream, toSave);
 
         fileStream.Close();
         fileStream.Dispose();
