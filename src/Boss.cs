@@ -91,9 +91,8 @@ public class Boss : Enemy {
         if (shooter.position.y + 0.5f < hero.transform.position.y) {
             // 현재 위치에서 타깃으로 가는 방향
             if (0 < direction.x * FacingDirection().x) {
-                Vector2 dir = (hero.transform.position - transform.position);
                 float z = 0;
-                float angle = Mathf.Abs(Mathf.Atan2(dir.y, dir.x) * 180 / 3.1415926535f + 180);
+                float angle = Mathf.Abs(Mathf.Atan2(direction.y, direction.x) * 180 / 3.1415926535f + 180);
 
                 if (transform.position.x < hero.transform.position.x) {
                     z = 180;

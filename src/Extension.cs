@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Rand = UnityEngine.Random;
-using Reg = System.Text.RegularExpressions.Regex;
 
 public static class Extension
 {
     public static float Random(this string a2b)
     {
-        var range = Reg.Split(a2b, "~");
+        var range = Regex.Split(a2b, "~");
         float a = float.Parse(range[0].Trim());
         float b = float.Parse(range[1].Trim());
-        float result = Rand.Range(a, b);
-        return result;
+        return Rand.Range(a, b);
     }
 
     public static IEnumerator After(this System.Action act, float after)

@@ -20,8 +20,6 @@ public class LanguagePopup : Popup
         // buttons.Add throw.
         List<Language> supporteds = LanguageSetting.supporteds;
 
-        var optionDatas = new Dropdown.OptionData[supporteds.Count];
-
         foreach (var language in supporteds)
         {
             Button button = Instantiate(buttonTemplate);

@@ -23,9 +23,7 @@ public class PlatformManager : MonoBehaviour
         // interval 2 puts the next at 12.
         float currentX = startPositionX + startSet.width;
         for (int i = 0; i < length; i++) {
-            var offset = interval;
-
-            float nextX = currentX + offset;
+            float nextX = currentX + interval;
 
             var prefabIndex = Random.Range(0, prefabs_middlePlatform.Length) ;
 

@@ -55,9 +55,6 @@ public class Projectile : MonoBehaviour {
 
     void OnEnable() {
         startPoint = transform.position;
-        Action toDisActive = () => {
-            gameObject.SetActive(false);
-        };
     }
 
     void OnDestroy() {

@@ -58,16 +58,14 @@ public class Reaper : Hero {
             return;
         }
 
-        SkillParameter parameter;
-        parameter = new SkillParameter();
+        SkillParameter parameter = new SkillParameter();
         parameter.layer = "Hero Bullet";
         parameter.bcc = this;
         deathBlossom.Active(parameter);
     }
 
     private void HellFireShotguns() {
-        SkillParameter parameter;
-        parameter = new SkillParameter();
+        SkillParameter parameter = new SkillParameter();
         parameter.layer = "Hero Bullet";
         // A rotation.y of 0 means facing left, so shots go left. Any flipped rotation fires right.
         parameter.direction = transform.rotation.y == 0 ? Vector2.left : Vector2.right;
@@ -78,8 +76,7 @@ public class Reaper : Hero {
 
     [ContextMenu("WraithForm")]
     void WraithForm() {
-        SkillParameter parameter;
-        parameter = new SkillParameter();
+        SkillParameter parameter = new SkillParameter();
         parameter.bcc = this;
 
         wraithform.Active(parameter);

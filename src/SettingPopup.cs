@@ -8,10 +8,6 @@ public class SettingPopup : Popup {
     protected override void Awake() {
         base.Awake();
 
-        var languages = LanguageSetting.supporteds;
-        var options = new Dropdown.OptionData[languages.Count];
-
-
         // Evaluated lazily, so the id shown is whatever Player holds at refresh time.
         idText.SetParam("value", () => {
             return Player.GetInstance().id;

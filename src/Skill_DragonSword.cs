@@ -81,12 +81,8 @@ public class Skill_DragonSword : Skill {
 	}
 
 	Quaternion RandomAngle(Vector2 range) {
-		float x1 = -range.x;
-		float y1 = -range.y;
-		float x2 = range.x;
-		float y2 = range.y;
-		float x = Random.Range(x1, x2);
-		float y = Random.Range(y1, y2);
+		float x = Random.Range(-range.x, range.x);
+		float y = Random.Range(-range.y, range.y);
 		// transform.rotation.y is the quaternion component, not degrees; it is 0 or 1 for facings
 		// of 0 or 180 degrees about y, so times 180 it gives the facing.
 		return Quaternion.Euler(x, transform.rotation.y * 180f + y, 0);

@@ -12,6 +12,6 @@ public class Skill_HeavyPulseRifle : Skill {
     protected override void Active_(SkillParameter parameter) {
         var direction = parameter.direction;
         var layer = parameter.layer;
-        var projectile =  shooter.Shoot(Damage, direction, layer);
+        shooter.Shoot(Damage, direction, layer);
     }
 }
