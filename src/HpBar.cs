@@ -20,7 +20,7 @@ public class HpBar : MonoBehaviour
     /// </summary>
     void Update()
     {
-        float ratio = ((float)target.Hp / (float)target.maxHp);
+        float ratio = (float)target.Hp / target.maxHp;
         Color color = Color.Lerp(minHpColor, maxHpColor, ratio);
         img_fill.color = color;
         sl_hp.value = ratio;

@@ -63,7 +63,7 @@ public class Loader : MonoBehaviour
                 Debug.Log("PrcessEnd" + processCount);
                 // Progress is an integer percent, e.g. 2 of 3 steps gives 66, and 100 only after
                 // the last step.
-                progress = (int)(((float)processCount / (float)maxProcessCount) * 100);
+                progress = (int)((float)processCount / maxProcessCount * 100);
                 if (OnUpdateProgress != null)
                     OnUpdateProgress();
             }

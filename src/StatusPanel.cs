@@ -54,7 +54,7 @@ public class StatusPanel : MonoBehaviour {
 	void UpdateHp() {
 		txt_hp.text = string.Format(form_hp, hero.Hp, hero.maxHp);
 		// Float division gives a fill from 0 to 1; a maxHp of 0 divides by zero.
-		img_hp.fillAmount = (float)hero.Hp / (float)hero.maxHp;
+		img_hp.fillAmount = (float)hero.Hp / hero.maxHp;
 	}
 
 	void UpdateCoin() {
