@@ -92,7 +92,7 @@ public class Boss : Enemy {
             // 현재 위치에서 타깃으로 가는 방향
             if (0 < direction.x * FacingDirection().x) {
                 float z = 0;
-                float angle = Mathf.Abs(Mathf.Atan2(direction.y, direction.x) * 180 / 3.1415926535f + 180);
+                float angle = Mathf.Abs(Mathf.Atan2(direction.y, direction.x) * 180 / Mathf.PI + 180);
 
                 if (transform.position.x < hero.transform.position.x) {
                     z = 180;

@@ -82,6 +82,7 @@ namespace UnityEngine {
     }
 
     public static class Mathf {
+        public const float PI = (float)Math.PI;
         public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sign(float f) { return f >= 0 ? 1 : -1; }
