@@ -155,7 +155,7 @@ public class Boss : Enemy {
                 }
             };
 
-            float tmp = minApproachDistance;
+            float prevMinApproachDistance = minApproachDistance;
 
             System.Action spark_sound = () => {
                 audioManager.PlaySFX(laserSound);
@@ -170,7 +170,7 @@ public class Boss : Enemy {
 
             System.Action canTurn = () => {
                 isHold                      = false;
-                minApproachDistance         = tmp;
+                minApproachDistance         = prevMinApproachDistance;
                 headShooter.transform.localRotation = Quaternion.identity;
             };
 

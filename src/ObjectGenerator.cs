@@ -31,7 +31,7 @@ public class ObjectGenerator : MonoBehaviour
     /// </summary>
     private void Generate()
     {
-        GameObject pooledObjects = Instantiate(prefab, transform);
-        pooledObjects.transform.position = transform.position;
+        GameObject go = Instantiate(prefab, transform);
+        go.transform.position = transform.position;
     }
 }

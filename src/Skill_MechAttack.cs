@@ -17,10 +17,10 @@ public class Skill_MechAttack : Skill {
     protected override void Awake() {
         base.Awake();
 
-        foreach (SpriteRenderer renderes in m_hitEffects) {
+        foreach (SpriteRenderer hitEffect in m_hitEffects) {
             // The hit effects are unparented so they stay in the world instead of moving with the
             // mech.
-            renderes.transform.parent = null;
+            hitEffect.transform.parent = null;
         }
 
         boxCollider = GetComponent<BoxCollider2D>();

@@ -20,10 +20,10 @@ public class Skill_Shuriken : Skill {
     IEnumerator Ssshoot(SkillParameter parameter) {
         var direction = parameter.direction;
         // Skills pass a layer name, and it goes to Shoot as the projectile's layer.
-        var enemyTag = parameter.layer;
+        var layer = parameter.layer;
         for (int i = 0; i < 3; i++) {
             AudioManager.GetInstance().PlaySFX(sound);
-            shooter.Shoot(Damage, direction, enemyTag);
+            shooter.Shoot(Damage, direction, layer);
             yield return new WaitForSeconds(gap);
         }
     }

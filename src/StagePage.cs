@@ -170,8 +170,8 @@ public class StagePage : Page {
 			continuePopup.Float(true);
 			// Time is frozen only if the hero is still dead 0.3 seconds after the popup shows, so
 			// an earlier revive is not paused.
-			System.Action after2 = () => {if(stageManager.hero.isDeath) Time.timeScale = 0; };
-			StartCoroutine(after2.After(0.3f));
+			System.Action freezeIfDead = () => {if(stageManager.hero.isDeath) Time.timeScale = 0; };
+			StartCoroutine(freezeIfDead.After(0.3f));
 		};
 
 		// Waits half a second so the death can play before deciding between continue and game
